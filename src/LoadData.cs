@@ -326,7 +326,7 @@ public class LoadData : OnStateLoadedListener {
 			// not part of this check.
 			if (PlayerPrefs.GetInt("baseColor") == colorBase && PlayerPrefs.GetInt("partsColor") == colorParts){
 
-				success = true;
+				this.success = true;
 			}
 
 
