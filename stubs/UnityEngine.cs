@@ -195,7 +195,7 @@ namespace UnityEngine {
 					call(b, "Start");
 				}
 			}
-			each(live().ToList(), b => call(b, "Update"));
+			each("Update");
 			foreach (Repeat r in repeats.ToList().Where(r => runs(r.owner) && Time.time >= r.next)) {
 				r.next += r.rate;
 				call(r.owner, r.method);
@@ -206,7 +206,7 @@ namespace UnityEngine {
 					routines.Remove(r);
 				}
 			}
-			each(live().ToList(), b => call(b, "OnGUI"));
+			each("OnGUI");
 			foreach (GameObject o in doomed.Distinct().ToList()) {
 				o.active = false;
 				o.destroyed = true;
@@ -257,9 +257,10 @@ namespace UnityEngine {
 			return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled);
 		}
 
-		static void each(List<MonoBehaviour> scripts, Action<MonoBehaviour> action) {
-			foreach (MonoBehaviour b in scripts.Where(b => b.started && runs(b) && b.enabled)) {
-				action(b);
+		/// <summary>Calls the method on each started script that still runs when its turn comes.</summary>
+		static void each(string method) {
+			foreach (MonoBehaviour b in live().ToList().Where(b => b.started && runs(b) && b.enabled)) {
+				call(b, method);
 			}
 		}
 

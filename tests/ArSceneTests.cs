@@ -31,13 +31,17 @@ public class ArSceneTests : SceneTest {
 		Assert.NotNull(GameObject.Find(model));
 	}
 
-	[Fact]
-	public void storedColoursAreUnpackedIntoTheMaterials() {
-		PlayerPrefs.SetString("stadium", "BABY");
+	static Material[] colouredAs(string stadium, string model) {
+		PlayerPrefs.SetString("stadium", stadium);
 		PlayerPrefs.SetInt("baseColor", 0x3366CC);
 		PlayerPrefs.SetInt("partsColor", 0xFF0011);
 		Scenes.start("ar");
-		Material[] materials = on<Renderer>("baby(Clone)").materials;
+		return on<Renderer>(model).materials;
+	}
+
+	[Fact]
+	public void storedColoursAreUnpackedIntoTheMaterials() {
+		Material[] materials = colouredAs("BABY", "baby(Clone)");
 		same(0.2f, 0.4f, 0.8f, materials[0].color);
 		same(1, 0, 17 / 255f, materials[1].color);
 		same(1, 1, 1, materials[2].color);
@@ -45,17 +49,11 @@ public class ArSceneTests : SceneTest {
 
 	[Fact]
 	public void adultSwapsBaseAndPartsAndAnotherStadiumLightensAll() {
-		PlayerPrefs.SetString("stadium", "ADULT");
-		PlayerPrefs.SetInt("baseColor", 0x3366CC);
-		PlayerPrefs.SetInt("partsColor", 0xFF0011);
-		Scenes.start("ar");
-		Material[] materials = on<Renderer>("adult(Clone)").materials;
+		Material[] materials = colouredAs("ADULT", "adult(Clone)");
 		same(1, 0, 17 / 255f, materials[0].color);
 		same(0.2f, 0.4f, 0.8f, materials[1].color);
 
-		PlayerPrefs.SetString("stadium", "ELDER");
-		Scenes.start("ar");
-		materials = on<Renderer>("baby(Clone)").materials;
+		materials = colouredAs("ELDER", "baby(Clone)");
 		same(0.201f, 0.401f, 0.801f, materials[0].color);
 		same(1, 0.001f, 17 / 255f + 0.001f, materials[1].color);
 		same(1, 1, 1, materials[2].color);
