@@ -117,7 +117,9 @@ public class Animate : MonoBehaviour {
 		
 		Vector3 position = gameObject.transform.position - shift;
 		
-		gameObject.GetComponent<AudioSource>().PlayOneShot(sound_fart);
+		if( !mute){
+			gameObject.GetComponent<AudioSource>().PlayOneShot(sound_fart);
+		}
 
 		
 		GameObject poo = ( GameObject ) Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;

@@ -154,7 +154,9 @@ public class AnimateRegular : MonoBehaviour, IGvrGazeResponder  {
 		
 		Vector3 position = gameObject.transform.position - shift;
 		
-		gameObject.GetComponent<AudioSource>().PlayOneShot(sound_fart);
+		if( !mute){
+			gameObject.GetComponent<AudioSource>().PlayOneShot(sound_fart);
+		}
 
 		
 		GameObject poo = ( GameObject ) Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;

@@ -211,10 +211,14 @@ public class TouchCamera : MonoBehaviour
                     Vector2 newVector = newPositions[0] - newPositions[1];
                     float newDistance = newVector.magnitude;
 
-                    // Cross product over both lengths is the sine of the twist from the baseline
-                    // vector, which stays fixed for the gesture. So each frame adds between -1 and
-                    // 1 degree of yaw.
+                    // Cross product over both lengths is the sine of the twist since the last
+                    // frame, whose touches then become the baseline. So each frame adds between -1
+                    // and 1 degree of yaw.
                     x += (oldTouchVector.y * newVector.x - oldTouchVector.x * newVector.y) / oldTouchDistance / newDistance;
+                    oldTouchPositions[0] = newPositions[0];
+                    oldTouchPositions[1] = newPositions[1];
+                    oldTouchVector = newVector;
+                    oldTouchDistance = newDistance;
                     y = 20.17f;
 
                     Quaternion rotation = Quaternion.Euler(y, x, 0);

@@ -4,7 +4,7 @@ using Xunit;
 public class GroundTests : SceneTest {
 
 	[Fact]
-	public void oneFingerPansAMovePastTheBorderIsRefusedAndAPinchZoomsWithinLimits() {
+	public void oneFingerPansAMovePastTheBorderIsRefusedAndAPinchZoomsWithinLimitsATwistTurnsOnlyWhileTheFingersTurn() {
 		Scenes.start("ground");
 		Camera camera = Camera.main;
 		Vector3 start = camera.transform.position;
@@ -25,5 +25,11 @@ public class GroundTests : SceneTest {
 		Assert.Equal(70f, camera.fieldOfView);
 		Scenes.touch(new Vector2(0, 540), new Vector2(1920, 540));
 		Assert.Equal(20.1f, camera.fieldOfView);
+
+		Scenes.touch(new Vector2(0, 440), new Vector2(1920, 640));
+		float turned = camera.transform.eulerAngles.y;
+		Assert.NotEqual(0f, turned);
+		Scenes.touch(new Vector2(0, 440), new Vector2(1920, 640));
+		Assert.Equal(turned, camera.transform.eulerAngles.y, 3);
 	}
 }
