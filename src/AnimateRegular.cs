@@ -146,8 +146,6 @@ public class AnimateRegular : MonoBehaviour, IGvrGazeResponder  {
 		
 		Vector3 shift = gameObject.transform.forward;
 		
-		float t = 0.0f;
-		
 		shift.Normalize ();
 		
 		shift.Scale (new Vector3 (300f, 300f, 300f));

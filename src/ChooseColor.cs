@@ -34,8 +34,6 @@ public class ChooseColor : MonoBehaviour {
 			baseColor = PlayerPrefs.GetInt ("baseColor");
 			partsColor = PlayerPrefs.GetInt ("partsColor");
 
-			string hex = baseColor.ToString("X");
-
 			// Packed as 0xRRGGBB: 0x3366CC gives 51, 102, 204. Bits above 24 are ignored.
 			baseR = (baseColor & 0xFF0000) >> 16;
 			baseG = (baseColor & 0xFF00) >> 8;

@@ -90,7 +90,6 @@ public class TouchCamera : MonoBehaviour
 
         distance = Vector3.Distance(transform.position, hit.point);
 
-        x = x;
         y = 20.17f;
 
         Quaternion rotation = Quaternion.Euler(y, x, 0);
