@@ -120,7 +120,7 @@ public class Animate : MonoBehaviour {
 		}
 
 		
-		GameObject poo = ( GameObject ) Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;
+		GameObject poo = Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;
 		// Resetting here means the next spawn needs another full idle spell instead of firing on
 		// every 5-second check.
 		PlayerPrefs.SetFloat ( "last_action", getTime() );

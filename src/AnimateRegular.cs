@@ -157,7 +157,7 @@ public class AnimateRegular : MonoBehaviour, IGvrGazeResponder  {
 		}
 
 		
-		GameObject poo = ( GameObject ) Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;
+		GameObject poo = Instantiate ( shit, position, Quaternion.AngleAxis ( -90, new Vector3 ( 1, 0, 0 ) ))	;
 		// Resets the idle clock so the next spawn needs another full spell.
 		PlayerPrefs.SetFloat ( "last_action", getTime() );
 		poo.transform.parent = GameObject.Find ("ImageTarget").transform;
