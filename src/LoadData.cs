@@ -29,10 +29,10 @@ public class LoadData : OnStateLoadedListener {
 	public void LoadState(){
 
 
-		int unusedSlot = 0;
+		int slot = 0;
 		// The callback arrives later through OnStateLoaded, so callers poll the getters instead of
 		// reading results here.
-		PlayGamesPlatform.Instance.LoadState (unusedSlot, this);
+		PlayGamesPlatform.Instance.LoadState (slot, this);
 
 
 	}
